@@ -7,8 +7,8 @@ public class Checkpoint : MonoBehaviour
         if(collision.gameObject.tag=="Player")
         {
             collision.gameObject.GetComponent<PlayerHealth>().spawnposition = gameObject.transform;
-            // The checkpoint removes itself, so it sets the respawn point only once.
-            Destroy(gameObject);
+            // Only this script goes, so the respawn point stays and is set only once.
+            Destroy(this);
         }
     }
 }
