@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public static readonly Action[] All = { Menu, Level, Hud };
-    public const int GroundLayer = 8, PlayerLayer = 9, EnemyLayer = 10;
+    const int GroundLayer = 8, PlayerLayer = 9, EnemyLayer = 10;
     static readonly List<GameObject> made = new();
 
     static void Menu()
@@ -88,11 +88,8 @@ public static class Scenes
 
         var bar = Make("Health bar", 10, 3).AddComponent<Stayontransform>();
         var fill = Make("Fill", 0, 0, bar.transform).AddComponent<Image>();
-        var bug = Make("Bug", 10, 2);
-        bug.tag = "Enemy";
+        var bug = Block("Bug", "Enemy", 10, 2, 1, 1, new Color(0.2f, 0.8f, 0.2f), true);
         bug.layer = EnemyLayer;
-        Box(bug, 1, 1, true);
-        bug.AddComponent<SpriteRenderer>().color = new Color(0.2f, 0.8f, 0.2f);
         var body = bug.AddComponent<Rigidbody2D>();
         body.gravityScale = 0;
         body.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
@@ -174,11 +171,11 @@ public static class Scenes
         box.isTrigger = trigger;
     }
 
-    static GameObject Block(string name, string tag, float x, float y, float width, float height, Color color)
+    static GameObject Block(string name, string tag, float x, float y, float width, float height, Color color, bool trigger = false)
     {
         var g = Make(name, x, y);
         g.tag = tag;
-        Box(g, width, height, false);
+        Box(g, width, height, trigger);
         g.AddComponent<SpriteRenderer>().color = color;
         return g;
     }
