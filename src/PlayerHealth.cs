@@ -44,6 +44,7 @@ public class PlayerHealth : MonoBehaviour
     {
         // spawnposition must be assigned before the first death.
         transform.position = spawnposition.position;
+        health = maxhealth;
 
     }
 }

@@ -214,6 +214,7 @@ public class JobTests : Play
         PlayerHealth.health = 0;
         Frames(1);
         Assert.Equal(0, At(player).x);
+        Assert.Equal(100, PlayerHealth.health);
     }
 
     [Fact]
