@@ -4,7 +4,7 @@ public class hook : MonoBehaviour
 {
     bool hit;
     GameObject hookedobject;
-    Vector3 boi;
+    Vector3 hitposition;
     GameObject collisionobject;
     private void Awake()
     {
@@ -64,7 +64,7 @@ public class hook : MonoBehaviour
             // Parenting makes the hook ride along with the dragged enemy.
             gameObject.transform.parent = collision.gameObject.transform;
             hookedobject = collision.gameObject;
-            boi = transform.position;
+            hitposition = transform.position;
             gameObject.GetComponent<Collider2D>().enabled = false;
 
         }
