@@ -98,7 +98,7 @@ public class grapple : MonoBehaviour
        
         if(retractable==true)
         {
-            where = new Vector3(0, 0, 0);
+            where = Vector3.zero;
 
             if (sp != null)
             {

@@ -37,7 +37,7 @@ public class hook : MonoBehaviour
             if(collisionobject.tag=="Enemy")
             {
                 collisionobject.gameObject.GetComponent<Bug_Controller>().enabled = true;
-                collisionobject.transform.eulerAngles = new Vector3(0,0,0);
+                collisionobject.transform.eulerAngles = Vector3.zero;
                 collisionobject.gameObject.GetComponent<Rigidbody2D>().constraints =  RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
             }
         }
